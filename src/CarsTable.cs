@@ -158,9 +158,7 @@ public class CarsTable : MonoBehaviour {
 				else if(startListX+xdiff>maxLX){
 					xdiff=maxLX-startListX;
 				}
-				// The clamp uses localPosition but this writes world position; they agree only
-				// when the parent has no offset.
-				transform.position=new Vector3(startListX+xdiff, transform.position.y, transform.position.z);
+				transform.localPosition=new Vector3(startListX+xdiff, transform.localPosition.y, transform.localPosition.z);
 				
 			}
 			else{

@@ -33,5 +33,6 @@ public class Cloud : Ship {
 	protected override void Update ()
 	{
 		base.Update ();
+		handleTrack();
 	}
 }

@@ -49,7 +49,7 @@ public class Decoration : MonoBehaviour {
 		yield return new WaitForSeconds(t);
 		// Picks an index from clipIndexMin up to clipIndexMin+clipIndexDiff-1; with 5 and 3 that
 		// is 5, 6 or 7.
-		int index=clipIndexMin+(int)(UnityEngine.Random.value*clipIndexDiff);
+		int index=clipIndexMin+UnityEngine.Random.Range(0, clipIndexDiff);
 		SoundEngine.getInstance().playClip(ClipType.ADDITIONAL_EFECTS, index);
 	}
 

@@ -38,7 +38,7 @@ public class DecorationPlacement : MonoBehaviour {
 		if(initialDecorsPrefabs.Length>0){
 			// With base 1 and diff 3 this spawns 1 to 3 decorations, capped by the number of
 			// areas.
-			int initialSpawn=initialDecorsBase+(int)(Random.value*initialDecorsDiff);
+			int initialSpawn=initialDecorsBase+Random.Range(0, initialDecorsDiff);
 			List<PlacementArea> rndArea=getRandomized(areas);
 			for(int i=0; i<initialSpawn && i<rndArea.Count; i++){
 				Decoration decPref=getRandomDecoration(initialDecorsPrefabs);
@@ -118,7 +118,7 @@ public class DecorationPlacement : MonoBehaviour {
 		List<PlacementArea> temp=new List<PlacementArea>();
 		temp.AddRange(arrs);
 		while(temp.Count>0){
-			int ind=(int)(Random.value*temp.Count);
+			int ind=Random.Range(0, temp.Count);
 			if (!areas.Contains(temp[ind])){
 				areas.Add(temp[ind]);
 			}
@@ -130,8 +130,7 @@ public class DecorationPlacement : MonoBehaviour {
 	protected Decoration getRandomDecoration(Decoration[] arr){
 		// An empty array yields null, which callers must handle.
 		if(arr.Length>0){
-			// Random.value can reach 1, which would give an index equal to Length.
-			int ind=(int)(Random.value*arr.Length);
+			int ind=Random.Range(0, arr.Length);
 			return arr[ind];
 		}
 		return null;

@@ -88,4 +88,17 @@ public abstract class PlacementArea : MonoBehaviour {
 	}
 
 	public abstract void spawnDefaultDecoration(Decoration dec);
+
+	/// <summary>
+	/// The point where the line through fromv and to crosses point's height; false when the line is
+	/// level.
+	/// </summary>
+	protected bool getPointOnLine(Vector3 fromv, Vector3 to, Vector3 point, out Vector3 ipoint){
+		ipoint=Vector3.zero;
+		if(to.y==fromv.y){
+			return false;
+		}
+		ipoint=fromv+(to-fromv)*((point.y-fromv.y)/(to.y-fromv.y));
+		return true;
+	}
 }

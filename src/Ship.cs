@@ -57,8 +57,7 @@ public class Ship : MonoBehaviour{
 		if(!left){
 			speed=-speed;
 		}
-		// This version leaves out vertSpeed, so vertical speed equals horizontal speed in size.
-		currentMoveVector=Vector3.right*speed+Vector3.up*Mathf.Abs(speed);
+		currentMoveVector=Vector3.right*speed+Vector3.up*curVertSpeed*Mathf.Abs(speed);
 	}
 
 	public void setModelLeft(bool left){

@@ -1,0 +1,4 @@
+public enum BonusButtonType {
+	NONE,
+	DAILY_REWARD
+}

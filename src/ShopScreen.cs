@@ -1,0 +1,4 @@
+public class ShopScreen : GameScreen {
+
+	public int focusedCarId=-1;
+}

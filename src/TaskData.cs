@@ -1,0 +1,6 @@
+[System.Serializable]
+public class TaskData {
+
+	public string text;
+	public bool done;
+}
