@@ -159,10 +159,13 @@ namespace UnityEngine {
 			components.Add(c);
 			// Unity's serializer leaves no public array or list null.
 			foreach(FieldInfo f in typeof(T).GetFields(BindingFlags.Instance|BindingFlags.Public)){
-				if(f.GetValue(c)==null && f.FieldType.IsArray){
+				if(f.GetValue(c)!=null){
+					continue;
+				}
+				if(f.FieldType.IsArray){
 					f.SetValue(c, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
 				}
-				else if(f.GetValue(c)==null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition()==typeof(List<>)){
+				else if(f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition()==typeof(List<>)){
 					f.SetValue(c, System.Activator.CreateInstance(f.FieldType));
 				}
 			}
