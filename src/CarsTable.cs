@@ -58,7 +58,7 @@ public class CarsTable : MonoBehaviour {
 		gameEngine=GameEngine.getInstance();
 		// Centres the grid on topPositionCenter; an even column count shifts by half a cell, then
 		// leftDiff moves it left.
-		Vector3 start=topPositionCenter.position-(columns/2)*xPosDiff*Vector3.right+(float)((columns+1)%2)*xhalf*Vector3.right-Vector3.right*leftDiff;
+		Vector3 start=topPositionCenter.position-(columns/2)*xPosDiff*Vector3.right+((columns+1)%2)*xhalf*Vector3.right-Vector3.right*leftDiff;
 		Vector3 pos=start;
 		int num=0;
 		elems=new List<ClickableElem>();

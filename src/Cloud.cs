@@ -17,7 +17,7 @@ public class Cloud : Ship {
 		// Each cloud gets its own tracking factor, so clouds at different factors shift by
 		// different amounts as the camera moves.
 		trackVal=IslandsArray.getRandom(minTrack, maxTrack);
-		initCamY=fcam.transform.position.y;
+		initCamY=fcam.position.y;
 		initY=transform.position.y;
 	}
 
@@ -25,7 +25,7 @@ public class Cloud : Ship {
 	protected void handleTrack(){
 		// Moves opposite to the camera by a fraction of its travel: camera up 10 with trackVal
 		// 0.05 puts the cloud 0.5 below initY.
-		cy=initY-(fcam.transform.position.y-initCamY)*trackVal;
+		cy=initY-(fcam.position.y-initCamY)*trackVal;
 
 		transform.position=new Vector3(transform.position.x, cy, transform.position.z);
 	}

@@ -49,7 +49,7 @@ public class Decoration : MonoBehaviour {
 		yield return new WaitForSeconds(t);
 		// Picks an index from clipIndexMin up to clipIndexMin+clipIndexDiff-1; with 5 and 3 that
 		// is 5, 6 or 7.
-		int index=clipIndexMin+UnityEngine.Random.Range(0, clipIndexDiff);
+		int index=clipIndexMin+Random.Range(0, clipIndexDiff);
 		SoundEngine.getInstance().playClip(ClipType.ADDITIONAL_EFECTS, index);
 	}
 
@@ -64,7 +64,7 @@ public class Decoration : MonoBehaviour {
 			sprite.SetSize(-sprite.width, sprite.height);
 		}
 		else if(flipScale){
-			modelTr.transform.localScale=new Vector3(-modelTr.transform.localScale.x, modelTr.transform.localScale.y, modelTr.transform.localScale.z);
+			modelTr.localScale=new Vector3(-modelTr.localScale.x, modelTr.localScale.y, modelTr.localScale.z);
 		}
 	}
 }
