@@ -21,13 +21,10 @@ public class Cloud : Ship {
 		initY=transform.position.y;
 	}
 
-	float cy;
 	protected void handleTrack(){
 		// Moves opposite to the camera by a fraction of its travel: camera up 10 with trackVal
 		// 0.05 puts the cloud 0.5 below initY.
-		cy=initY-(fcam.position.y-initCamY)*trackVal;
-
-		transform.position=new Vector3(transform.position.x, cy, transform.position.z);
+		transform.position=new Vector3(transform.position.x, initY-(fcam.position.y-initCamY)*trackVal, transform.position.z);
 	}
 
 	protected override void Update ()

@@ -32,9 +32,6 @@ public class Decoration : MonoBehaviour {
 	}
 
 	public virtual void show(){
-		for(int i=0; i<identityItems.Length; i++){
-			Vector3 scale=identityItems[i].parent.lossyScale;
-		}
 		UIPanel panel=sprite.GetComponent<UIPanel>();
 		if(setInitialScale){
 			sprite.transform.localScale=initialScale;

@@ -71,8 +71,6 @@ public class DecorationPlacement : MonoBehaviour {
 	/// maxDecorations, and hides existing ones that no longer fit beside the path.
 	/// </summary>
 	public void placeDecors(Vector3 fromPoint, Vector3 destPoint, float streetMargin){
-		int maxDec=maxDecorations;
-		List<Decoration> allDecs=new List<Decoration>();
 		List<PlacementArea> rndAreas=getRandomized(areas);
 
 		for(int i=0; i<areas.Length; i++){
@@ -81,7 +79,7 @@ public class DecorationPlacement : MonoBehaviour {
 				if(decPref!=null && !areas[i].hasDecoration()){
 					// spawned counts initial decorations too, and is never lowered when
 					// decorations are hidden, so the cap covers the whole life of this placement.
-					if(spawned<maxDec && currentIsland.checkAreaFar(areas[i], decPref, this)){
+					if(spawned<maxDecorations && currentIsland.checkAreaFar(areas[i], decPref, this)){
 						Vector3 tpos;
 						if(areas[i].canPlaceDecoration(fromPoint, destPoint, streetMargin, decPref, out tpos)){
 							areas[i].spawnDecoration(decPref, tpos);

@@ -8,7 +8,7 @@ public class PointPlacement : PlacementArea {
 
 	public override bool canPlaceDecoration(Vector3 fromv, Vector3 to, float wlen, Decoration decorPref, out Vector3 pos){
 		pos=Vector3.zero;
-		Vector3 ipoint=Vector3.zero;
+		Vector3 ipoint;
 		if(getPointOnLine(fromv, to, transform.position, out ipoint)){
 			// Accepts only when the path passes farther than half the decoration width plus the
 			// margin; too close means no placement.
