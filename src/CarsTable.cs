@@ -92,7 +92,7 @@ public class CarsTable : MonoBehaviour {
 		minLX=transform.localPosition.x+dist+addMargin;
 		Debug.Log ("Min y : "+minLX+" "+maxLX);
 
-		unlockedNum.Text=string.Empty+unlocked+"/"+gameEngine.carPrefabs.Length+string.Empty;
+		unlockedNum.Text=unlocked+"/"+gameEngine.carPrefabs.Length;
 	}
 
 	public void setUnlocked(int id){
@@ -105,7 +105,7 @@ public class CarsTable : MonoBehaviour {
 				unlocked++;
 			}
 		}
-		unlockedNum.Text=string.Empty+unlocked+"/"+gameEngine.carPrefabs.Length+string.Empty;
+		unlockedNum.Text=unlocked+"/"+gameEngine.carPrefabs.Length;
 	}
 
 	public void updateTasksDone(int carId, int num){

@@ -34,7 +34,7 @@ public class ClickableElem : MonoBehaviour {
 	}
 
 	public void updateForTasksDone(int num){
-		tasksDoneText.Text=string.Empty+num;
+		tasksDoneText.Text=num.ToString();
 	}
 
 	public void onClick(){

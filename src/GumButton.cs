@@ -7,8 +7,8 @@ public class GumButton : BonusButton {
 	public GameObject waitForNewCarObject;
 
 	public void setNeedMore(int need, int prize){
-		needText.Text=string.Empty+need;
-		prizeText.Text=string.Empty+prize;
+		needText.Text=need.ToString();
+		prizeText.Text=prize.ToString();
 	}
 
 	public void setWaitForNewCar(){

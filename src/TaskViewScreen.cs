@@ -8,8 +8,8 @@ public class TaskViewScreen : GameScreen {
 	public SpriteText[] taskTexts;
 
 	public void init(int moneyForTasks, int carId, int stampId, List<TaskData> tasks){
-		moneyText.Text=string.Empty+moneyForTasks;
-		stampText.Text=string.Empty+stampId;
+		moneyText.Text=moneyForTasks.ToString();
+		stampText.Text=stampId.ToString();
 		for(int i=0; i<taskTexts.Length && i<tasks.Count; i++){
 			taskTexts[i].Text=(tasks[i].done?"[x] ":"[ ] ")+tasks[i].text;
 		}
