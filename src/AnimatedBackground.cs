@@ -3,7 +3,7 @@ using UnityEngine;
 public class AnimatedBackground : GameScreen {
 
 	protected float animateTime;
-	protected float animateTime2;
+	protected float horizontalAnimateTime;
 	public float horizontalFactor;
 	public Renderer movingRenderer;
 
@@ -16,11 +16,11 @@ public class AnimatedBackground : GameScreen {
 		if(animateTime>1f){
 			animateTime--;
 		}
-		animateTime2+=Time.deltaTime*horizontalFactor;
-		if(animateTime2>1f){
-			animateTime2--;
+		horizontalAnimateTime+=Time.deltaTime*horizontalFactor;
+		if(horizontalAnimateTime>1f){
+			horizontalAnimateTime--;
 		}
-		movingRenderer.material.SetTextureOffset("_MainTex", new Vector2(animateTime2, animateTime));
+		movingRenderer.material.SetTextureOffset("_MainTex", new Vector2(horizontalAnimateTime, animateTime));
 	}
 	private void Start(){
 	}

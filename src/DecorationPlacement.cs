@@ -112,17 +112,17 @@ public class DecorationPlacement : MonoBehaviour {
 	/// Returns the areas in random order; the Contains check drops duplicate references.
 	/// </summary>
 	protected List<PlacementArea> getRandomized(PlacementArea[] arrs){
-		List<PlacementArea> areas=new List<PlacementArea>();
+		List<PlacementArea> randomized=new List<PlacementArea>();
 		List<PlacementArea> temp=new List<PlacementArea>();
 		temp.AddRange(arrs);
 		while(temp.Count>0){
 			int ind=Random.Range(0, temp.Count);
-			if (!areas.Contains(temp[ind])){
-				areas.Add(temp[ind]);
+			if (!randomized.Contains(temp[ind])){
+				randomized.Add(temp[ind]);
 			}
 			temp.RemoveAt(ind);
 		}
-		return areas;
+		return randomized;
 	}
 
 	protected Decoration getRandomDecoration(Decoration[] arr){

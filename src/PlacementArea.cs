@@ -28,7 +28,7 @@ public abstract class PlacementArea : MonoBehaviour {
 		return decs[0];
 	}
 
-	public abstract bool canPlaceDecoration(Vector3 fromv, Vector3 to, float wlen, Decoration decorPref, out Vector3 pos);
+	public abstract bool canPlaceDecoration(Vector3 fromv, Vector3 to, float streetMargin, Decoration decorPref, out Vector3 pos);
 
 	public abstract bool isFarFrom(Decoration decorPref, Decoration otherD);
 

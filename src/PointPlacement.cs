@@ -6,13 +6,13 @@ public class PointPlacement : PlacementArea {
 
 	protected float ymargin=0.2f;
 
-	public override bool canPlaceDecoration(Vector3 fromv, Vector3 to, float wlen, Decoration decorPref, out Vector3 pos){
+	public override bool canPlaceDecoration(Vector3 fromv, Vector3 to, float streetMargin, Decoration decorPref, out Vector3 pos){
 		pos=Vector3.zero;
 		Vector3 ipoint;
 		if(getPointOnLine(fromv, to, transform.position, out ipoint)){
 			// Accepts only when the path passes farther than half the decoration width plus the
 			// margin; too close means no placement.
-			if(Mathf.Abs(ipoint.x-transform.position.x)>decorPref.getWidth()/2f+wlen){
+			if(Mathf.Abs(ipoint.x-transform.position.x)>decorPref.getWidth()/2f+streetMargin){
 				pos=transform.position;
 				return true;
 			}
