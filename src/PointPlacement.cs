@@ -12,7 +12,7 @@ public class PointPlacement : PlacementArea {
 		if(getPointOnLine(fromv, to, transform.position, out ipoint)){
 			// Accepts only when the path passes farther than half the decoration width plus the
 			// margin; too close means no placement.
-			if(Mathf.Abs(ipoint.x-transform.position.x)>decorPref.getWidth()/2f+streetMargin){
+			if(Mathf.Abs(ipoint.x-transform.position.x)>decorPref.getHalfWidth()+streetMargin){
 				pos=transform.position;
 				return true;
 			}

@@ -1,5 +1,4 @@
 using System.Linq;
-using PathologicalGames;
 using UnityEngine;
 using Xunit;
 
@@ -10,7 +9,7 @@ public class IslandTests {
 	PlacementArea[] areas => s.placement.areas;
 
 	Decoration spawn(int prefab){
-		return PoolManager.Pools["Decors"].Spawn(s.placement.decorsPrefabs[prefab].transform).GetComponent<Decoration>();
+		return s.decorsPool.Spawn(s.placement.decorsPrefabs[prefab].transform).GetComponent<Decoration>();
 	}
 
 	void initPlacement(){
